@@ -160,6 +160,28 @@ namespace ByeNow_Csharp.Tests
         }
 
         [Fact]
+        public void ImmediateActionAsksWmiWithTheForcedFlagAdded()
+        {
+            Find<CheckBox>("checkBox_force").Checked = true;
+            Find<TabControl>("tabControl1").SelectedIndex = 1;
+            Find<Button>("button_reboot").PerformClick();
+
+            Assert.Equal("Win32_OperatingSystem.Win32Shutdown Flags=6" + Environment.NewLine, printed.ToString());
+            Assert.False(form.Enabled);
+            Assert.Equal("リブート（再起動）しています", Application.OpenForms.OfType<Form_Message>().Single().label_message.Text);
+        }
+
+        [Fact]
+        public void ScheduledRunEndsTheSessionInTheChosenMode()
+        {
+            Find<ComboBox>("comboBox_ShutDownMode").SelectedIndex = 2;
+            StartCountdown("0", "0");
+
+            Assert.True(WaitFor(() => printed.ToString() != "", 5));
+            Assert.Equal("Win32_OperatingSystem.Win32Shutdown Flags=2" + Environment.NewLine, printed.ToString());
+        }
+
+        [Fact]
         public void RemainTimeOfAPassedTimeIsZero()
         {
             ShutDownDateTime sdDt = new ShutDownDateTime();
