@@ -1288,6 +1288,8 @@ namespace ByeNow_Csharp
 
         private void checkBox_LoadAve_CheckedChanged(object sender, EventArgs e)
         {
+            // 現在のCPU使用率の表示を開始・停止する
+            this.timer3.Enabled = this.checkBox_LoadAve.Checked;
         }
 
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)

@@ -182,6 +182,24 @@ namespace ByeNow_Csharp.Tests
         }
 
         [Fact]
+        public void CpuConditionShowsTheLoadAndActsOnceItIsAtOrUnderTheThreshold()
+        {
+            Label load = Find<Label>("label_LoadAve");
+            Find<CheckBox>("checkBox_LoadAve").Checked = true;
+            int reading;
+            Assert.True(WaitFor(() => int.TryParse(load.Text, out reading), 3));
+
+            Find<NumericUpDown>("numericUpDown_LoadAve").Value = 100;
+            Find<ComboBox>("comboBox_ShutDownMode").SelectedIndex = 6;
+            StartCountdown("0", "0");
+
+            Assert.True(WaitFor(() => Find<Label>("Label_RemainTime").Text == "CPU使用率測定中", 3));
+            Assert.Equal(new[] { "ByeNow" }, boxCaptions);
+            Assert.True(WaitFor(() => !Running, 15));
+            Assert.Equal(new[] { "ByeNow", "ByeNow/テストモード" }, boxCaptions);
+        }
+
+        [Fact]
         public void RemainTimeOfAPassedTimeIsZero()
         {
             ShutDownDateTime sdDt = new ShutDownDateTime();
