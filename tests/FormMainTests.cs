@@ -131,7 +131,8 @@ namespace ByeNow_Csharp.Tests
         [Fact]
         public void DateModeRunAimsAtTheChosenDateAndTime()
         {
-            DateTime now = DateTime.Now.AddMinutes(2);
+            // Two to three minutes ahead: past the one-minute confirmation however long the steps take.
+            DateTime now = DateTime.Now.AddMinutes(3);
             DateTime target = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
             Find<RadioButton>("radioButton_setTime").Checked = true;
             Find<DateTimePicker>("dateTimePicker_Date").Value = target;
