@@ -7,7 +7,7 @@ namespace MyCsLib
     /// </summary>
     public class ShutDownDateTime
     {
-        private DateTime shutDownDateTime = DateTime.Now;
+        private DateTime shutDownDateTime;
 
         /// <summary>
         /// カウントダウン：現在時刻から指定の時間・分の後

@@ -3,7 +3,6 @@
 // writes one line naming the class, the method and its Flags, e.g.
 // "Win32_OperatingSystem.Win32Shutdown Flags=5".
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace System.Management
@@ -51,21 +50,6 @@ namespace System.Management
         }
     }
 
-    public class ManagementObjectCollection : IEnumerable
-    {
-        private readonly List<ManagementObject> instances;
-
-        internal ManagementObjectCollection(List<ManagementObject> instances)
-        {
-            this.instances = instances;
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return instances.GetEnumerator();
-        }
-    }
-
     public class ManagementClass : ManagementObject
     {
         public ManagementClass(string path) : base(path)
@@ -78,9 +62,9 @@ namespace System.Management
         }
 
         // This machine has one operating system, so the class has one instance.
-        public ManagementObjectCollection GetInstances()
+        public ManagementObject[] GetInstances()
         {
-            return new ManagementObjectCollection(new List<ManagementObject> { new ManagementObject(className) { Scope = Scope } });
+            return new[] { new ManagementObject(className) { Scope = Scope } };
         }
     }
 }
