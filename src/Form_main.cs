@@ -466,7 +466,7 @@ namespace ByeNow_Csharp
             this.radioButton_countDown.TabStop = true;
             this.radioButton_countDown.Text = "カウントダウン";
             this.radioButton_countDown.UseVisualStyleBackColor = true;
-            this.radioButton_countDown.CheckedChanged += new System.EventHandler(this.radioButton1_CheckedChanged);
+            this.radioButton_countDown.CheckedChanged += new System.EventHandler(this.radioButton_countDown_CheckedChanged);
             // 
             // label2
             // 
@@ -1239,7 +1239,7 @@ namespace ByeNow_Csharp
         /// <summary>
         /// ラジオボタン値エラー回避
         /// </summary>
-        private void radioButton1_CheckedChanged(object sender, EventArgs e)
+        private void radioButton_countDown_CheckedChanged(object sender, EventArgs e)
         {
             // The form's Enabled state is used instead of true, so these inputs stay off while the
             // whole form is disabled.
