@@ -641,7 +641,7 @@ namespace ByeNow_Csharp
             this.button_shutdown.TabIndex = 1;
             this.button_shutdown.Text = "シャットダウン";
             this.button_shutdown.UseVisualStyleBackColor = true;
-            this.button_shutdown.Click += new System.EventHandler(this.button_shutdown_Click_1);
+            this.button_shutdown.Click += new System.EventHandler(this.button_shutdown_Click);
             // 
             // timer1
             // 
@@ -1376,7 +1376,7 @@ namespace ByeNow_Csharp
             ByeNowDoIt(5, ShutDnFlgInt, ShutDnFlgBol);
         }
 
-        private void button_shutdown_Click_1(object sender, EventArgs e)
+        private void button_shutdown_Click(object sender, EventArgs e)
         {
             int ShutDnFlgInt = 0;
             bool ShutDnFlgBol = false;
