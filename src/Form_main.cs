@@ -963,7 +963,6 @@ namespace ByeNow_Csharp
                     setDateTime = SdDt.SetDateTime(DateTime.Parse(strDateTime));
                 }
 
-                setDateTime.ToString("HH':'mm':'ss");
                 this.Label_SetTime.Text = setDateTime.ToShortDateString() + " " + setDateTime.ToString("HH':'mm':'ss");
 
                 this.Label_RemainTime.Text = SdDt.GetRemainTime().ToString("d'.'hh':'mm':'ss");
