@@ -7,20 +7,7 @@ namespace ByeNow_Csharp
     /// </summary>
     public class Form_Message : Form
     {
-        private System.ComponentModel.IContainer components = null;
         public System.Windows.Forms.Label label_message;
-
-        /// <summary>
-        /// 使用中のリソースをすべてクリーンアップします。
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

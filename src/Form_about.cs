@@ -7,22 +7,9 @@ namespace ByeNow_Csharp
     /// </summary>
     public class Form_about : Form
     {
-        private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.Label label_product;
         private System.Windows.Forms.Label label_version;
         private System.Windows.Forms.Button button_ok;
-
-        /// <summary>
-        /// 使用中のリソースをすべてクリーンアップします。
-        /// </summary>
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
 
         private void InitializeComponent()
         {

@@ -41,7 +41,7 @@ namespace System.Management
             className = path;
         }
 
-        public ManagementScope Scope { get; set; } = new ManagementScope();
+        public ManagementScope Scope { get; } = new ManagementScope();
 
         public ManagementBaseObject InvokeMethod(string methodName, ManagementBaseObject inParameters, InvokeMethodOptions options)
         {
@@ -64,7 +64,7 @@ namespace System.Management
         // This machine has one operating system, so the class has one instance.
         public ManagementObject[] GetInstances()
         {
-            return new[] { new ManagementObject(className) { Scope = Scope } };
+            return new[] { new ManagementObject(className) };
         }
     }
 }
